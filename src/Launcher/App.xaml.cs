@@ -1,5 +1,6 @@
 using System.Text.RegularExpressions;
 using System.Web;
+using CALVINOR.API_Common;
 using Windows.ApplicationModel.Activation;
 using Microsoft.UI.Dispatching;
 using Microsoft.UI.Xaml;
@@ -52,8 +53,11 @@ namespace Launcher
             }
         }
 
-        protected override async void OnLaunched(LaunchActivatedEventArgs args)
+        protected override async void OnLaunched(Microsoft.UI.Xaml.LaunchActivatedEventArgs args)
         {
+            // リンク（CommonConstant.CustomSchema）がこの実行ファイルに届くよう、起動のたびに登録する
+            ActivationRegistrationManager.RegisterForProtocolActivation(CommonConstant.CustomSchema,
+                Path.Combine(AppContext.BaseDirectory, "Assets", "app.ico"), "ネオトレAPI 起動EXE", Environment.ProcessPath);
             // Must precede window creation so a secondary process exits before opening a window.
             await EnsureSingleInstance();
             _window = new MainWindow();
@@ -119,7 +123,8 @@ namespace Launcher
                     if (!lastArgRegex.Success)
                         break;
 
-                    query = lastArgRegex.Groups[1].Value;
+                    // Like the protocol branch, only the query goes on.
+                    query = new Uri(lastArgRegex.Groups[1].Value).Query;
                     break;
 
                 default:

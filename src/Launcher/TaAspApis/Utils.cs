@@ -37,6 +37,9 @@ namespace Launcher.TaAspApis
             Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping
         };
 
+        // 接続先（環境変数 CALVINOR_MARKET_URL で変更可）
+        private static string BaseUrl => Environment.GetEnvironmentVariable("CALVINOR_MARKET_URL") ?? "https://market-api.example/Api/";
+
         static Utils()
         {
             // User-Agentを設定
@@ -119,33 +122,10 @@ namespace Launcher.TaAspApis
                                                         , bool requiredAuthentication) where T : class
         {
             // クエリ文字列を作成
-            string queryparam = typeof(T)
-                        .GetProperties()
-                        .Where(x => x.GetValue(parameter) != null)
-                        .Select(x =>
-                        {
-                            var name = x.Name;
-                            var value = x.GetValue(parameter)!;
-                            // The attribute is looked up on the value's runtime type, not on the
-                            // property.
-                            var attribute = value.GetType().GetCustomAttribute<ConverterAttribute>();
-                            if (attribute != null)
-                            {
-                                // 指定の変換方式
-                                return new { Name = name, Value = attribute.Convert(value).ToString() };
-                            }
-                            return new { Name = name, Value = value.ToString() };
-                        })
-                        .Aggregate(HttpUtility.ParseQueryString(string.Empty, Encoding.UTF8)
-                        , (accumulate, x) =>
-                        {
-                            accumulate.Add(x.Name, x.Value);
-                            return accumulate;
-                        })
-                        .ToString();
+            string queryparam = HttpClientUtils.GenerateQueryString(parameter);
 
             // リクエスト作成
-            UriBuilder builder = new("https://market-api.example/Api/" + path)
+            UriBuilder builder = new(BaseUrl + path)
             {
                 Query = queryparam
             };
@@ -175,7 +155,7 @@ namespace Launcher.TaAspApis
             var content = JsonSerializer.Serialize(parameter, Options);
 
             // リクエスト作成
-            var message = new HttpRequestMessage(HttpMethod.Post, "https://market-api.example/Api/" + path)
+            var message = new HttpRequestMessage(HttpMethod.Post, BaseUrl + path)
             {
                 Content = new StringContent(content, Encoding.UTF8, "application/json")
             };

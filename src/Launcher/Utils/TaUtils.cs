@@ -1,4 +1,4 @@
-using Launcher.Constants;
+using TaApiConstants = Launcher.TaAspApis.Constants;
 using Launcher.TaApis.Common;
 using Newtonsoft.Json.Linq;
 using System;
@@ -34,6 +34,9 @@ namespace Launcher.Utils
             // URLエンコードしない
             Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping
         };
+
+        // 接続先（環境変数 CALVINOR_QUOTES_URL で変更可）
+        private static string BaseUrl => Environment.GetEnvironmentVariable("CALVINOR_QUOTES_URL") ?? "https://quotes-api.example/Api/";
 
         static TaUtils()
         {
@@ -141,7 +144,7 @@ namespace Launcher.Utils
             string queryparam = HttpClientUtils.GenerateQueryString(parameter);
 
             // リクエストを作成
-            var message = new HttpRequestMessage(HttpMethod.Get, "https://quotes-api.example/Api/" + path + queryparam);
+            var message = new HttpRequestMessage(HttpMethod.Get, BaseUrl + path + queryparam);
 
             // ヘッダー追加
             foreach (var header in headers)
@@ -168,7 +171,7 @@ namespace Launcher.Utils
             var content = JsonSerializer.Serialize(parameter, Options);
 
             // リクエストを作成
-            var message = new HttpRequestMessage(HttpMethod.Post, "https://quotes-api.example/Api/" + path)
+            var message = new HttpRequestMessage(HttpMethod.Post, BaseUrl + path)
             {
                 Content = new StringContent(content, Encoding.UTF8, "application/json")
             };

@@ -58,22 +58,22 @@ namespace Launcher.TaAspApis.Common
         /// <summary>
         /// 証券会社コード
         /// </summary>
-        internal string SecuritiesCompanyCode { get; } = "CALVINOR";
+        public string SecuritiesCompanyCode { get; } = "CALVINOR";
 
         /// <summary>
         /// 口座コード
         /// </summary>
-        internal string AccountCode { get; set; }
+        public string AccountCode { get; set; }
 
         /// <summary>
         /// 04-共有キー
         /// </summary>
-        internal string SharedASPKey { get; set; }
+        public string SharedASPKey { get; set; }
 
         /// <summary>
         /// 04-共有キーIV
         /// </summary>
-        internal string SharedASPKeyIV { get; set; }
+        public string SharedASPKeyIV { get; set; }
     }
 
     /// <summary>
