@@ -112,9 +112,9 @@ namespace Launcher.Utils
             // EXCELを起動
             await Task.Run(() =>
             {
-                // A null path becomes an empty argument string, which starts the program without
-                // opening a file.
-                Process.Start(new ProcessStartInfo(excelPath, path ?? ""));
+                // The path goes as one argument whatever it contains; a blank path starts the
+                // program without opening a file.
+                Process.Start(excelPath, string.IsNullOrWhiteSpace(path) ? Array.Empty<string>() : new[] { path });
             });
             return null;
         }
