@@ -19,9 +19,10 @@ namespace Launcher
 
         /// <summary>
         /// Set when a redirected activation arrives before the window exists; OnLaunched checks and
-        /// clears it.
+        /// clears it, and handles the arguments kept in _pendingRedirectArgs.
         /// </summary>
         private bool _hasPendingRedirectActivation = false;
+        private AppActivationArguments? _pendingRedirectArgs;
 
         /// <summary>
         /// Initializes the singleton application object. This is the first line of authored code
@@ -68,7 +69,7 @@ namespace Launcher
             HandleActivation(parms);
             if (_hasPendingRedirectActivation)
             {
-                HandleActivation(parms);
+                HandleActivation(ParseArgs(_pendingRedirectArgs!));
                 _hasPendingRedirectActivation = false;
             }
         }
@@ -79,10 +80,10 @@ namespace Launcher
         /// </summary>
         private void OnMainInstanceActivated(object? sender, AppActivationArguments args)
         {
-            // The arguments of this early activation are not kept; only the flag records that it
-            // happened.
+            // The arguments of this early activation are kept until OnLaunched handles them.
             if (_window == null)
             {
+                _pendingRedirectArgs = args;
                 _hasPendingRedirectActivation = true;
                 return;
             }

@@ -69,8 +69,8 @@ namespace Launcher.TaAspApis
         {
             int factor = 100;
             decimal? changedPrice = CalcChangedPrice(price, lastClose);
-            // Null when either input is missing; a lastClose of 0 throws on division.
-            if (changedPrice == null) return null;
+            // Null when either input is missing or lastClose is 0.
+            if (changedPrice == null || lastClose == 0) return null;
 
             decimal? changedPriceRatio = changedPrice / lastClose;
             changedPriceRatio *= factor;

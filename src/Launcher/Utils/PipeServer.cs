@@ -109,8 +109,9 @@ namespace Launcher.Utils
                         10240,
                         security
                     );
-                    // Cancellation here raises OperationCanceledException, the only exit from the
-                    // outer loop; every other exception is swallowed and the loop retries.
+                    // Cancellation here or in the delay below raises OperationCanceledException, the
+                    // only exit from the outer loop; every other exception is swallowed and the loop
+                    // retries.
                     await pipe.WaitForConnectionAsync(ct);
                     this.MainWindow.ExcelConnectStatus = MainWindow.ExcelConnect.ExcelConnectPolling;
                     // ステータスバー更新
@@ -129,13 +130,17 @@ namespace Launcher.Utils
                     this.MainWindow.AddinLoginStatus = MainWindow.AddinLogin.AddinLogout;
                     // ステータスバー更新
                     this.MainWindow.SetStatusSequence();
-                    if(pipe != null && pipe.IsConnected)
+                    if(pipe != null)
                     {
                         await pipe.DisposeAsync();
                     }
                 }
                 // 次の接続を待ち受ける前の短いディレイ
-                await Task.Delay(50, ct);
+                try
+                {
+                    await Task.Delay(50, ct);
+                }
+                catch (OperationCanceledException) { break; }
                 pipe = null;
             }
         }
@@ -161,13 +166,17 @@ namespace Launcher.Utils
                 // AutoFlush makes each line reach the client immediately.
                 writer.AutoFlush = true;
 
+                // どちらかのループが終わったら、もう一方も止めるためのトークン
+                using var sessionCts = CancellationTokenSource.CreateLinkedTokenSource(ct);
                 // 送信タスク
-                var writeTask = Task.Run(() => WriteLoopAsync(pipe, writer, ct), ct);
+                var writeTask = Task.Run(() => WriteLoopAsync(pipe, writer, sessionCts.Token), ct);
                 // 受信タスク
-                var readTask = Task.Run(() => ReadLoopAsync(pipe, reader, ct), ct);
+                var readTask = Task.Run(() => ReadLoopAsync(pipe, reader, sessionCts.Token), ct);
 
-                // どちらかが終了 (例外・ct キャンセル) したらループを抜ける
+                // どちらかが終了 (例外・ct キャンセル) したら、もう一方も止めて両方の終了を待つ
                 await Task.WhenAny(writeTask, readTask);
+                sessionCts.Cancel();
+                await Task.WhenAll(writeTask, readTask);
             }
             finally
             {
@@ -188,7 +197,7 @@ namespace Launcher.Utils
                 while (!ct.IsCancellationRequested && pipe.IsConnected)
                 {
                     // 読み取り
-                    var received = await reader.ReadLineAsync();
+                    var received = await reader.ReadLineAsync(ct);
                     if (received != null)
                     {
                         // 接続状態通知を正規表現
@@ -241,6 +250,7 @@ namespace Launcher.Utils
                 }
             }
             catch (IOException) { }        // 接続終了とみなす
+            catch (OperationCanceledException) { }
         }
 
         // 送信ループ

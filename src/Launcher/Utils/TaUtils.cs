@@ -80,9 +80,9 @@ namespace Launcher.Utils
         {
             int factor = 100;
             decimal? changedPrice = CalcChangedPrice(price, calcLastClose);
-            if (changedPrice == null) return null;
+            // A calcLastClose of 0 has no ratio either.
+            if (changedPrice == null || calcLastClose == 0) return null;
 
-            // A calcLastClose of 0 throws DivideByZeroException.
             decimal? changedPriceRatio = changedPrice / calcLastClose;
             changedPriceRatio *= factor;
             return changedPriceRatio;
