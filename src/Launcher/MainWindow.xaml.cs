@@ -135,19 +135,7 @@ public sealed partial class MainWindow : Window
                 // shown when the session data goes out.
                 PipeServer.Instance.IsSending = true;
                 SetStatusSequence();
-                var aa = new LoginSessions()
-                {
-                    BranchCode = GlobalValue.DirGatewayApi.BranchCode,
-                    AccountCode = GlobalValue.DirGatewayApi.AccountCode,
-                    HasMarginAccount = GlobalValue.DirGatewayApi.HasMarginAccount,
-                    wolfSessionKey = GlobalValue.DirGatewayApi.WolfSessionKey,
-                    AccountID = GlobalValue.TaAPI.AccountID,
-                    taXSessionID = GlobalValue.TaAPI.XSessionID,
-                    taAspXSessionID = GlobalValue.TaAspApi.XSessionID,
-                    Cookies = GlobalValue.DirGatewayApi.AwsAlbStickySession,
-                    Version = "2.0.2",
-                    IsEnable = true,
-                };
+                var aa = CreateLoginSessions();
                 var json = JsonSerializer.Serialize(aa);
                 await PipeServer.Instance.SendAsync(json);
             }
@@ -182,6 +170,26 @@ public sealed partial class MainWindow : Window
         });
     }
     
+    /// <summary>
+    /// ログイン結果（GlobalValue）からアドインに渡すセッション情報を作成
+    /// </summary>
+    internal static LoginSessions CreateLoginSessions()
+    {
+        return new LoginSessions()
+        {
+            BranchCode = GlobalValue.DirGatewayApi.BranchCode,
+            AccountCode = GlobalValue.DirGatewayApi.AccountCode,
+            HasMarginAccount = GlobalValue.DirGatewayApi.HasMarginAccount,
+            wolfSessionKey = GlobalValue.DirGatewayApi.WolfSessionKey,
+            AccountID = GlobalValue.TaAPI.AccountID,
+            taXSessionID = GlobalValue.TaAPI.XSessionID,
+            taAspXSessionID = GlobalValue.TaAspApi.XSessionID,
+            Cookies = GlobalValue.DirGatewayApi.AwsAlbStickySession,
+            Version = "2.0.2",
+            IsEnable = true,
+        };
+    }
+
     /// <summary>
     /// ポップアップのURL文字列処理
     /// </summary>

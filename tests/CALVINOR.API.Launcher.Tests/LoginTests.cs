@@ -20,20 +20,8 @@ public class LoginTests
         Assert.Equal(["AWSALB", "AWSALBCORS"], GlobalValue.DirGatewayApi.AwsAlbStickySession.Select(c => c.Key).Order());
         Assert.NotEqual(GlobalValue.TaAPI.XSessionID, GlobalValue.TaAspApi.XSessionID);
 
-        // MainWindow.ShowActivationArgs と同じ組み立て
-        var json = JsonSerializer.Serialize(new LoginSessions()
-        {
-            BranchCode = GlobalValue.DirGatewayApi.BranchCode,
-            AccountCode = GlobalValue.DirGatewayApi.AccountCode,
-            HasMarginAccount = GlobalValue.DirGatewayApi.HasMarginAccount,
-            wolfSessionKey = GlobalValue.DirGatewayApi.WolfSessionKey,
-            AccountID = GlobalValue.TaAPI.AccountID,
-            taXSessionID = GlobalValue.TaAPI.XSessionID,
-            taAspXSessionID = GlobalValue.TaAspApi.XSessionID,
-            Cookies = GlobalValue.DirGatewayApi.AwsAlbStickySession,
-            Version = "2.0.2",
-            IsEnable = true,
-        });
+        // MainWindow.ShowActivationArgs がアドインに送る JSON
+        var json = JsonSerializer.Serialize(MainWindow.CreateLoginSessions());
         var root = JsonDocument.Parse(json).RootElement;
         Assert.Equal("123", root.GetProperty("BranchCode").GetString());
         Assert.Equal("4567", root.GetProperty("AccountCode").GetString());
