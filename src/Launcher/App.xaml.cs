@@ -95,15 +95,15 @@ namespace Launcher
             });
         }
 
-        private void HandleActivation((string sBIIUPC, string lstr, string? hstr, string? CD, string? hchtdv, string? sail)? activationArgs)
+        private void HandleActivation((string loginId, string lstr, string? hstr, string? CD, string? hchtdv, string? sail)? activationArgs)
         {
             _window?.ShowActivationArgs(activationArgs);
         }
 
         /// <summary>
-        /// Returns null unless the query yields a non-empty branch code and a non-empty lstr.
+        /// Returns null unless the query yields a non-empty login id and a non-empty lstr.
         /// </summary>
-        private static (string sBIIUPC, string lstr, string? hstr, string? CD, string? hchtdv, string? sail)? ParseArgs(AppActivationArguments args)
+        private static (string loginId, string lstr, string? hstr, string? CD, string? hchtdv, string? sail)? ParseArgs(AppActivationArguments args)
         {
             var query = "";
 
@@ -138,7 +138,7 @@ namespace Launcher
             var queryParams = HttpUtility.ParseQueryString(query);
             // Joins bcd and accd, and a missing key adds nothing; e.g. bcd=123 and accd=4567 give
             // "1234567".
-            var BranchCode = queryParams["bcd"] + queryParams["accd"];
+            var loginId = queryParams["bcd"] + queryParams["accd"];
             var lstr = queryParams["lstr"];
             var hstr = queryParams["hstr"];
             var CD = queryParams["CD"];
@@ -146,8 +146,8 @@ namespace Launcher
             var sail = queryParams["sail"];
 
             // NOTE: lstr/hstr が追加されたことに伴い、AppActivationArgsのUri内のクエリにCD/hchtdv/sailを渡すように変更。
-            return !string.IsNullOrEmpty(BranchCode) && !string.IsNullOrEmpty(lstr)
-                ? (BranchCode, lstr, hstr, CD, hchtdv, sail)
+            return !string.IsNullOrEmpty(loginId) && !string.IsNullOrEmpty(lstr)
+                ? (loginId, lstr, hstr, CD, hchtdv, sail)
                 : default;
         }
     }

@@ -25,7 +25,7 @@ namespace Launcher
         /// GetTextBlock メソッド
         /// </summary>
         /// <returns>コンテンツダイアログに表示するテキスト</returns>
-        public TextBlock GeTextBlock()
+        public TextBlock GetTextBlock()
         {
             // Returns the named TextBlock so callers can set the dialog text directly.
             return MessageText;

@@ -110,12 +110,12 @@ public sealed partial class MainWindow : Window
     /// パイプ経由のデータ処理
     /// </summary>
     /// <param name="parm"></param>
-    public void ShowActivationArgs((string adminLogin, string userCode, string userPass, string apiChangeType, string apiConnectionType, string mappingVersion)? parm)
+    public void ShowActivationArgs((string loginId, string lstr, string? hstr, string? CD, string? hchtdv, string? sail)? parm)
     {
         ShowFromTray();
-        // Activation without an admin login or user code only brings the window forward and leaves
+        // Activation without a login id or lstr only brings the window forward and leaves
         // the status unchanged.
-        if (parm?.adminLogin == null || parm?.userCode == null)
+        if (parm?.loginId == null || parm?.lstr == null)
         {
             return;
         }
@@ -125,8 +125,8 @@ public sealed partial class MainWindow : Window
         // through DispatcherQueue, so they can be called from here.
         Task.Run(async () =>
         {
-            var resultLogin = await HashLogin.StartLogin(this, parm!.Value.adminLogin, parm!.Value.userCode,
-                parm!.Value.userPass, parm!.Value.apiConnectionType, parm!.Value.mappingVersion);
+            var resultLogin = await HashLogin.StartLogin(this, parm!.Value.loginId, parm!.Value.lstr,
+                parm!.Value.hstr, parm!.Value.hchtdv, parm!.Value.sail);
             SetLog($"/Login {resultLogin}");
             if (resultLogin)
             {
@@ -135,8 +135,7 @@ public sealed partial class MainWindow : Window
                 // shown when the session data goes out.
                 PipeServer.Instance.IsSending = true;
                 SetStatusSequence();
-                var aa = CreateLoginSessions();
-                var json = JsonSerializer.Serialize(aa);
+                var json = JsonSerializer.Serialize(CreateLoginSessions());
                 await PipeServer.Instance.SendAsync(json);
             }
             else
@@ -160,7 +159,7 @@ public sealed partial class MainWindow : Window
         {
             var cd = new ContentDialog();
             var linkContentDialog = new LinkContentDialog();
-            AppendHyperLinkTextToInlines(linkContentDialog.GeTextBlock(), message);
+            AppendHyperLinkTextToInlines(linkContentDialog.GetTextBlock(), message);
             cd.XamlRoot = RootGrid.XamlRoot;
             cd.Style = Application.Current.Resources["DefaultContentDialogStyle"] as Style;
             cd.CloseButtonText = "OK";
@@ -203,7 +202,7 @@ public sealed partial class MainWindow : Window
         var regexReplace = new Regex(@"(\[[^\]]+?\]\([^\)]+?\))");
         // Same pattern as regexReplace plus inner groups: group 2 is the link text and group 3 the
         // URL.
-        var regexImg = new Regex(@"(\[([^\]]+?)\]\(([^\)]+?)\))");
+        var regexLink = new Regex(@"(\[([^\]]+?)\]\(([^\)]+?)\))");
         // Split keeps the capturing group, so each [text](url) stays as its own element between
         // the plain pieces.
         var strs = regexReplace.Split(message ?? "");
@@ -212,7 +211,7 @@ public sealed partial class MainWindow : Window
             foreach (var s in strs)
             {
                 // Link with Description ?
-                var m = regexImg.Match(s);
+                var m = regexLink.Match(s);
                 if (m.Success)
                 {
                     var link = new Hyperlink();
@@ -420,11 +419,11 @@ public sealed partial class MainWindow : Window
             StartButton.IsEnabled = false;
 
             // エクセルの起動
-            var e2 = await OsUtils.ExecExcel(ExcelFilePath.Text);
+            var errorMessage = await OsUtils.ExecExcel(ExcelFilePath.Text);
             // ExecExcel reports failure by returning a non-empty message rather than by throwing.
-            if (!string.IsNullOrEmpty(e2))
+            if (!string.IsNullOrEmpty(errorMessage))
             {
-                ShowDialog(e2, "エラー");
+                ShowDialog(errorMessage, "エラー");
             }
         }
         catch (Exception)

@@ -75,16 +75,15 @@ namespace Launcher.Utils
                 NamedPipeServerStream pipe = null;
                 try
                 {
-                    // Access is granted only to the current user's SID, despite the variable name
-                    // everyoneSid.
+                    // Access is granted only to the current user's SID.
                     string sid = WindowsIdentity.GetCurrent().User!.Value;
 
                     // 現在のユーザーに許可
-                    var everyoneSid = new SecurityIdentifier(sid);
+                    var userSid = new SecurityIdentifier(sid);
 
                     // 許可ルールを作成
                     var rule = new PipeAccessRule(
-                        everyoneSid,
+                        userSid,
                         PipeAccessRights.ReadWrite | 
                         PipeAccessRights.CreateNewInstance |
                         PipeAccessRights.ReadExtendedAttributes |
