@@ -210,7 +210,7 @@ namespace Launcher
         {
             // Rebuilt from LoginID on every read, e.g. "1234567" gives "44-123-4567"; both
             // AccountID properties return this.
-            get { return $"{"44"}-{DirGatewayApi.BranchCode}-{DirGatewayApi.AccountCode}"; }
+            get { return $"44-{DirGatewayApi.BranchCode}-{DirGatewayApi.AccountCode}"; }
         }
 
         internal static string LoginID

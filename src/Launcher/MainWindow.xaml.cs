@@ -63,9 +63,9 @@ public sealed partial class MainWindow : Window
     private void ShowFromTray()
     {
         var hWnd = WindowNative.GetWindowHandle(this);
-        // 9 is passed as SW_RESTORE so that a hidden or minimized window comes back before it is
-        // brought to the foreground.
-        OsUtils.ShowWindow(hWnd, 9); // SW_RESTORE
+        // SW_RESTORE brings a hidden or minimized window back before it is brought to the
+        // foreground.
+        OsUtils.ShowWindow(hWnd, OsUtils.SW_RESTORE);
         OsUtils.SetForegroundWindow(hWnd);
         Activate();
     }
@@ -184,7 +184,7 @@ public sealed partial class MainWindow : Window
             taXSessionID = GlobalValue.TaAPI.XSessionID,
             taAspXSessionID = GlobalValue.TaAspApi.XSessionID,
             Cookies = GlobalValue.DirGatewayApi.AwsAlbStickySession,
-            Version = "2.0.2",
+            Version = CommonConstant.Version,
             IsEnable = true,
         };
     }

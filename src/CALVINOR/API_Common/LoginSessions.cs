@@ -20,11 +20,10 @@ namespace CALVINOR.API_Common
                 var sid = System.Security.Principal.WindowsIdentity.GetCurrent().User;
                 if(sid != null)
                 {
-                    var sidHash = sid.Value;
                     using var sha = System.Security.Cryptography.SHA256.Create();
                     if (sha != null)
                     {
-                        return BitConverter.ToString(sha.ComputeHash(Encoding.UTF8.GetBytes(sidHash + "." + _pipeName))).Replace("-", "");
+                        return BitConverter.ToString(sha.ComputeHash(Encoding.UTF8.GetBytes(sid.Value + "." + _pipeName))).Replace("-", "");
                     }
                 }
                 return _pipeName;

@@ -140,7 +140,6 @@ namespace Launcher.Utils
                     await Task.Delay(50, ct);
                 }
                 catch (OperationCanceledException) { break; }
-                pipe = null;
             }
         }
 
@@ -208,23 +207,23 @@ namespace Launcher.Utils
                             switch (match.Groups[1].Value)
                             {
                                 // 「Excelログインエラー」
-                                case "fail":
+                                case LoginStatus.Fail:
                                     this.MainWindow.AddinLoginStatus = MainWindow.AddinLogin.AddinLogout;
                                     this.MainWindow.ApiConnectStatus = MainWindow.ApiConnect.ApiNotConnect;
                                     this.IsSending = false;
                                     break;
                                 // 「Excelログアウト」
-                                case "logout":
+                                case LoginStatus.Logout:
                                     this.MainWindow.AddinLoginStatus = MainWindow.AddinLogin.AddinLogout;
                                     break;
                                 // 「ログイン」
-                                case "ok":
+                                case LoginStatus.Ok:
                                     this.MainWindow.AddinLoginStatus = MainWindow.AddinLogin.AddinLogin;
                                     this.IsSending = false;
                                     break;
                                 // On a version mismatch the user is also shown a dialog that
                                 // points to reinstalling both programs.
-                                case "version_error":
+                                case LoginStatus.VersionError:
                                     this.MainWindow.AddinLoginStatus = MainWindow.AddinLogin.AddinLogout;
                                     this.MainWindow.ApiConnectStatus = MainWindow.ApiConnect.ApiNotConnect;
                                     this.IsSending = false;
